@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class CameraFourViewScript : MonoBehaviour {
+
+	void OnClick () {
+
+		FindObjectOfType<CameraSwitching> ().FourViewMode ();
+		gameObject.SetActive (false);
+
+	}
+}

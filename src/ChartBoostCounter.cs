@@ -1,0 +1,4 @@
+public class ChartBoostCounter {
+
+	public static int cbCounter = 0;
+}
