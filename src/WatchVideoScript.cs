@@ -10,7 +10,7 @@ public class WatchVideoScript : MonoBehaviour
 
     void Start()
     {
-
+        controls = FindObjectOfType<StageLoad>().Controls;
     }
 
     void Update()
