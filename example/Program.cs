@@ -143,7 +143,7 @@ public static class Program {
 		GameObject sound = GameObject.Find("Sound");
 		if (sound == null) return;
 		AudioSource[] sources = sound.GetComponents<AudioSource>();
-		Console.WriteLine("music: " + (sources[0].clip == null ? "none" : sources[0].clip.name) + " at volume " + sources[0].volume
+		Console.WriteLine("music: " + (sources[0].clip == null ? "none" : sources[0].clip.name) + (sources[0].isPlaying ? " playing" : " stopped") + " at volume " + sources[0].volume
 			+ (sources[1].oneShot == null ? "" : "; last effect: " + sources[1].oneShot.name));
 	}
 }

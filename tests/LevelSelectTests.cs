@@ -45,7 +45,7 @@ public class LevelSelectTests : GameTest {
 	public void EscapeReturnsHome () {
 		Run("click Canvas/Play", "key escape");
 		Assert.Equal(0, Application.loadedLevel);
-		Assert.Equal(1, GameObject.FindObjectsOfType<SoundNew>().Length);
-		Assert.Equal(1, GameObject.FindObjectsOfType<DisplayLevel>().Length);
+		Assert.Single(GameObject.FindObjectsOfType<SoundNew>());
+		Assert.Single(GameObject.FindObjectsOfType<DisplayLevel>());
 	}
 }

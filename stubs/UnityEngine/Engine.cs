@@ -42,9 +42,9 @@ namespace UnityEngine
 			Time.time += Step;
 			if (hostAction != null) Guard(hostAction);
 			List<MonoBehaviour> list = behaviours.ToList();
-			foreach (MonoBehaviour b in list.Where(b => Live(b) && !b.started))
+			foreach (MonoBehaviour b in list)
 			{
-				if (!Live(b)) continue;
+				if (!Live(b) || b.started) continue;
 				b.started = true;
 				object result = Call(b, "Start");
 				if (result is IEnumerator) b.StartCoroutine((IEnumerator)result);
