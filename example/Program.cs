@@ -40,7 +40,7 @@ public static class Program {
 		case "tap":
 			string[] xy = arg.Split(' ');
 			float x, y;
-			if (xy.Length != 2 || !float.TryParse(xy[0], NumberStyles.Float, CultureInfo.InvariantCulture, out x) || !float.TryParse(xy[1], NumberStyles.Float, CultureInfo.InvariantCulture, out y)) {
+			if (xy.Length != 2 || !Number(xy[0], out x) || !Number(xy[1], out y)) {
 				Console.WriteLine("tap takes X Y in pixels, from the bottom left of an 800 x 480 screen");
 				break;
 			}
@@ -63,7 +63,7 @@ public static class Program {
 			break;
 		case "wait":
 			float seconds;
-			if (!float.TryParse(arg, NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) {
+			if (!Number(arg, out seconds)) {
 				Console.WriteLine("wait takes a number of seconds");
 				break;
 			}
@@ -81,6 +81,10 @@ public static class Program {
 		}
 		// A scene that a command loaded gets its first frame, so that what it shows has started.
 		if (Engine.Loads != loads) Engine.Frame();
+	}
+
+	static bool Number (string text, out float value) {
+		return float.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out value);
 	}
 
 	// Press at one point, move to the other and release there: a tap, or a swipe.
