@@ -40,7 +40,9 @@ public class BrokenTile : MonoBehaviour {
                 topPlaneCollider = true;
             if (hit.collider.name.Contains("BottomCollider"))
                 bottomPlaneCollider = true;
-
+            // Stop at the block's collider that completes the pair, so hit is one of its own.
+            if (topPlaneCollider && bottomPlaneCollider)
+                break;
         }
 
         if (topPlaneCollider && bottomPlaneCollider && !initiated)

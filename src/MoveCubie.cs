@@ -185,9 +185,8 @@ public class MoveCubie : MonoBehaviour {
 				moves++;
 				
 			}
-			// Not else-if: if two handlers are clicked in the same frame, the later block
-			// overwrites the targets and flag.
-			if(bc_down.clicked)
+			// One roll a frame: if two handlers are clicked in the same frame, the first one wins.
+			else if(bc_down.clicked)
 			{
 				
 
@@ -222,7 +221,7 @@ public class MoveCubie : MonoBehaviour {
 				moves++;
 				bc_down.clickFlagForResume = false;
 			}
-			if(bc_left.clicked)
+			else if(bc_left.clicked)
 			{
 
 				
@@ -258,7 +257,7 @@ public class MoveCubie : MonoBehaviour {
 				
 				
 			}
-			if(bc_right.clicked)
+			else if(bc_right.clicked)
 			{
 
 

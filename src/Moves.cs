@@ -51,9 +51,11 @@ public class Moves : MonoBehaviour {
 		var l39 = PlayerPrefs.GetInt("level_39",0);
 		var l40 = PlayerPrefs.GetInt("level_40",0);
 
-		// Every label in lbl is blanked. An empty array leaves nothing to do.
-		foreach(UILabel label in this.lbl)
-			label.text = string.Empty;
+		// Label i shows the best move count of level i + 1, 0 where none is stored.
+		int[] best = { l1, l2, l3, l4, l5, l6, l7, l8, l9, l10, l11, l12, l13, l14, l15, l16, l17, l18, l19, l20,
+			l21, l22, l23, l24, l25, l26, l27, l28, l29, l30, l31, l32, l33, l34, l35, l36, l37, l38, l39, l40 };
+		for (int i = 0; i < this.lbl.Length; i++)
+			this.lbl[i].text = string.Empty + best[i];
 	}
 	
 	// Update is called once per frame

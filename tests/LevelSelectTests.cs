@@ -6,7 +6,9 @@ public class LevelSelectTests : GameTest {
 	[Fact]
 	public void LevelsUpToTheProgressAreOpenAndTheRestLocked () {
 		PlayerPrefs.SetInt("current_level", 2);
+		PlayerPrefs.SetInt("level_2", 7);
 		Run("click Canvas/Play");
+		Assert.Equal("7", Get<UILabel>("Panel1/Level 2/Moves Label").text);
 		Assert.False(Active("Panel/Level 1/Lock"));
 		Assert.False(Active("Panel1/Level 2/Lock"));
 		Assert.True(Active("Panel1/Level 2/Stage Label"));
