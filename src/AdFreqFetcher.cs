@@ -24,7 +24,7 @@ public class AdFreqFetcher : MonoBehaviour {
             char[] sep = { ',' };
             string[] arr = www.data.Split(sep);
             AdFreqClass.AdNetwork = int.Parse(arr[0]);
-            AdFreqClass.AdFreq = System.Int32.Parse(arr[1]);
+            AdFreqClass.AdFreq = int.Parse(arr[1]);
             Debug.Log(arr[0]);
             Debug.Log(arr[1]);
 

@@ -9,6 +9,6 @@ public class LevelMovesResize : MonoBehaviour {
 	void Start () {
 		// Scales with the screen relative to the reference size. For example, a 1280 screen width
 		// with width 640 gives an x scale of 2.
-		transform.localScale = new Vector3 ((float)Screen.width/(float)width, (float)Screen.height/(float)height, 1);
+		transform.localScale = new Vector3 (Screen.width/width, Screen.height/height, 1);
 	}
 }

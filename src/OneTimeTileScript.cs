@@ -73,7 +73,7 @@ public class OneTimeTileScript : MonoBehaviour {
 		{
 			// Anything within 9.2 units above the falling tile counts as a hit. particleActive
 			// keeps the effects from spawning again until the menu has been shown.
-			if(Physics.Raycast(transform.position + new Vector3(0.0f,0.0f,0.0f),Vector3.up,out hit1,9.2f) && particleActive==false)
+			if(Physics.Raycast(transform.position,Vector3.up,out hit1,9.2f) && particleActive==false)
 			{
 				//PLAY SOUND 
 				GameObject.Find("Sound").GetComponent<SoundNew>().PlayOverClip();
