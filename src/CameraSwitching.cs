@@ -59,9 +59,9 @@ public class CameraSwitching : MonoBehaviour {
 
 			if (Input.GetMouseButtonDown (0)) 
 			{
-				Vector3 ray_hit = camera_1.ScreenToViewportPoint(Input.mousePosition);
+				Vector3 viewport_point = camera_1.ScreenToViewportPoint(Input.mousePosition);
 				
-				if ( ray_hit.x <= 1f && ray_hit.y <= 1f )
+				if ( viewport_point.x <= 1f && viewport_point.y <= 1f )
 				{
 					selectedCamera = camera_1;
 					camera_1.depth = 2;
@@ -73,7 +73,7 @@ public class CameraSwitching : MonoBehaviour {
 					CameraFadeInAnimation = true;
 					controls.SetActive(false);
 				}
-				else if ( ray_hit.x <= 2f && ray_hit.y <= 1f)
+				else if ( viewport_point.x <= 2f && viewport_point.y <= 1f)
 				{
 					selectedCamera = camera_2;
 					camera_2.depth = 2;
@@ -85,7 +85,7 @@ public class CameraSwitching : MonoBehaviour {
 					CameraFadeInAnimation = true;
 					controls.SetActive(false);
 				}
-				else if ( ray_hit.x <= 1f && ray_hit.y <= 2f )
+				else if ( viewport_point.x <= 1f && viewport_point.y <= 2f )
 				{
 					selectedCamera = camera_4;
 					camera_4.depth = 2;
@@ -97,7 +97,7 @@ public class CameraSwitching : MonoBehaviour {
 					CameraFadeInAnimation = true;
 					controls.SetActive(false);
 				}
-				else if ( ray_hit.x <= 2f && ray_hit.y <= 2f)
+				else if ( viewport_point.x <= 2f && viewport_point.y <= 2f)
 				{
 					selectedCamera = camera_3;
 					camera_3.depth = 2;

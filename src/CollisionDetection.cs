@@ -33,50 +33,50 @@ public class CollisionDetection : MonoBehaviour {
 		timer = 0f;
 		targetTime = 2.0f;
 
-		int a = 0;
+		int dirIndex = 0;
 
 		if(forward)
 		{
 			dir[0] = Vector3.forward;
 			if(bothDirections)
 			{
-				a++;
+				dirIndex++;
 			}
 		}
 
 		if(backward)
 		{
-			dir[a] = Vector3.back;
+			dir[dirIndex] = Vector3.back;
 			if(bothDirections)
 			{
-				a++;
+				dirIndex++;
 			}
 		}
 
 		if(left)
 		{
-			dir[a] = Vector3.left;
+			dir[dirIndex] = Vector3.left;
 			if(bothDirections)
 			{
-				a++;
+				dirIndex++;
 			}
 		}
 
 		if(right)
 		{
-			dir[a] = Vector3.right;
+			dir[dirIndex] = Vector3.right;
 			if(bothDirections)
 			{
-				a++;
+				dirIndex++;
 			}
 		}
 
 		if(up)
 		{
-			dir[a] = Vector3.up;
+			dir[dirIndex] = Vector3.up;
 			if(bothDirections)
 			{
-				a++;
+				dirIndex++;
 			}
 		}
 

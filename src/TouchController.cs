@@ -25,31 +25,31 @@ public class TouchController : MonoBehaviour
             this.gameObject.GetComponentInChildren<UICamera>().enabled = false;
             this.gameObject.GetComponentInChildren<Camera>().enabled = false;
 
-            ButtonClicked[] b1 = this.gameObject.GetComponentsInChildren<ButtonClicked>();
+            ButtonClicked[] buttons = this.gameObject.GetComponentsInChildren<ButtonClicked>();
 
-            for (int i = 0; i < b1.Length; i++)
+            for (int i = 0; i < buttons.Length; i++)
             {
 
-                if (b1[i].name.Contains("UP"))
+                if (buttons[i].name.Contains("UP"))
                 {
-                    button_up = b1[i];
+                    button_up = buttons[i];
                 }
-                else if (b1[i].name.Contains("Down"))
+                else if (buttons[i].name.Contains("Down"))
                 {
 
-                    button_down = b1[i];
-
-
-                }
-                else if (b1[i].name.Contains("Left"))
-                {
-                    button_left = b1[i];
+                    button_down = buttons[i];
 
 
                 }
-                else if (b1[i].name.Contains("Right"))
+                else if (buttons[i].name.Contains("Left"))
                 {
-                    button_right = b1[i];
+                    button_left = buttons[i];
+
+
+                }
+                else if (buttons[i].name.Contains("Right"))
+                {
+                    button_right = buttons[i];
 
 
                 }
